@@ -7,7 +7,6 @@
  */
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 using UnityEngine;
@@ -32,9 +31,9 @@ namespace PoorlyTranslatedGungeon
         public void Awake()
         {
             var useDelay = Config.Bind("Delay", "PostInitDelay", true, "When enabled, Poorly Translated Gungeon will wait until all other mods are loaded to apply the language changes.");
-            using (var bngoMemoryStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PoorlyTranslatedGungeon.PoorlyTranslatedGungo.AssetBundles.poorlytranslatedgungo"))
+            using (var bundleStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PoorlyTranslatedGungeon.PoorlyTranslatedGungo.AssetBundles.poorlytranslatedgungo"))
             {
-                bundle = AssetBundle.LoadFromStream(bngoMemoryStream);
+                bundle = AssetBundle.LoadFromStream(bundleStream);
             }
 
             if (useDelay.Value)
